@@ -85,6 +85,7 @@ public class GameTests
     public void FallingReloadsTheLevelWithNoScore()
     {
         var p = Level();
+        Collide("Coins");
         p.transform.position = new Vector3(0, -7, 0);
         Frame(); False(p);
         Null(Find<Player>().scoreText.text);
