@@ -79,12 +79,9 @@ public static class Host
         Say($"Play: scene {Scene}");
         Collide("Ground", "OnCollisionEnter2D");
         var p = Find<Player>();
-        foreach (var (axis, frames) in new[] { (1, 20), (-1, 5) })
-        {
-            Frame(axis, null, frames);
-            Say($"Walk {axis} x{frames}: x {p.transform.position.x:0.##}, flipX {p.GetComponent<SpriteRenderer>().flipX}, isWalk {p.GetComponent<Animator>().GetBool("isWalk")}, " +
-                $"cameras x {Find<CameraFollow>().transform.position.x:0.##}, {Find<CameraMovement>().transform.position.x:0.##}");
-        }
+        Frame(-1, null, 20);
+        Say($"Walk -1 x20: x {p.transform.position.x:0.##}, flipX {p.GetComponent<SpriteRenderer>().flipX}, isWalk {p.GetComponent<Animator>().GetBool("isWalk")}, " +
+            $"cameras x {Find<CameraFollow>().transform.position.x:0.##}, {Find<CameraMovement>().transform.position.x:0.##}");
         Frame(0, KeyCode.Space);
         Say($"Space: velocity y {p.GetComponent<Rigidbody2D>().velocity.y}, Jump {p.GetComponent<Animator>().GetBool("Jump")}");
         Collide("Coins");

@@ -28,6 +28,7 @@ public class Player : MonoBehaviour
         sprite = GetComponent<SpriteRenderer>();
         animator = GetComponent<Animator>();
         CurrentLevel = SceneManager.GetActiveScene().buildIndex;
+        Time.timeScale = 1;
 
     }
 
@@ -71,11 +72,13 @@ public class Player : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape) && pauseMenuCounter % 2 == 1)
         {
             pauseMenu.gameObject.SetActive(true);
+            Time.timeScale = 0;
             pauseMenuCounter++;
         }
         else if (Input.GetKeyDown(KeyCode.Escape) && pauseMenuCounter % 2 == 0)
         {
             pauseMenu.gameObject.SetActive(false);
+            Time.timeScale = 1;
             pauseMenuCounter++;
         }
     }
@@ -127,6 +130,7 @@ public class Player : MonoBehaviour
     public void CloseMenu()
     {
         pauseMenu.gameObject.SetActive(false);
+        Time.timeScale = 1;
         // Keeps the counter parity matching the menu state so Escape opens it next.
         pauseMenuCounter++;
     }

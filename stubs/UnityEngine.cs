@@ -33,7 +33,6 @@ namespace UnityEngine
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public void SetActive(bool value) => activeSelf = value;
         public static GameObject FindWithTag(string tag) => scene.Find(o => o.tag == tag);
-        // Calls it on each script, private ones too, as the engine calls Start or Update.
         public void SendMessage(string methodName, object value = null)
         {
             foreach (var c in components.ToArray())
@@ -72,7 +71,7 @@ namespace UnityEngine
         public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
         public static bool GetKeyDown(KeyCode key) => keyDown == key;
     }
-    public static class Time { public static float deltaTime = 0.02f; }
+    public static class Time { public static float timeScale = 1; public static float deltaTime => 0.02f * timeScale; }
     public static class Debug { public static void Log(object message) => Console.WriteLine(message); }
     public static class Application { public static event Action quitting; public static void Quit() => quitting?.Invoke(); }
 }

@@ -40,7 +40,7 @@ public class GameTests
     {
         Load(0);
         Find<MainMenu>().Play();
-        var p = GameObject.FindWithTag(tagManager.player_tag).GetComponent<Player>();
+        var p = Find<Player>();
         var (sprite, animator) = (p.GetComponent<SpriteRenderer>(), p.GetComponent<Animator>());
         Frame(-1, null, 10); Equal(-10 * p.speed * Time.deltaTime, p.transform.position.x, 4);
         True(sprite.flipX && animator.GetBool("isWalk"));
@@ -96,12 +96,12 @@ public class GameTests
     {
         var p = Level();
         var menu = p.pauseMenu.gameObject;
-        Frame(0, Escape); True(menu.activeSelf);
-        Frame(0, Escape); False(menu.activeSelf);
+        Frame(0, Escape); True(menu.activeSelf && Time.deltaTime == 0);
+        Frame(0, Escape); False(menu.activeSelf || Time.deltaTime == 0);
         Frame(0, Escape);
-        p.CloseMenu(); False(menu.activeSelf);
+        p.CloseMenu(); False(menu.activeSelf || Time.deltaTime == 0);
         Frame(0, Escape); True(menu.activeSelf);
-        p.Restart(); False(p);
+        p.Restart(); False(p || Time.deltaTime == 0);
         Find<Player>().GoBack(); Equal(0, Scene);
     }
 
@@ -116,7 +116,7 @@ public class GameTests
             Frame(); Equal(new Vector3(expected, 0, 0), camera.transform.position);
             Equal(new Vector3(x, 2, 0), movement.position);
         }
-        UnityEngine.Object.Destroy(p.gameObject);
+        GameObject.Destroy(p.gameObject);
         Throws<NullReferenceException>(() => camera.gameObject.SendMessage("Start"));
         p.transform.position = new Vector3(5, 0, 0);
         Frame(); Equal(12, camera.transform.position.x);
