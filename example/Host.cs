@@ -77,7 +77,6 @@ public static class Host
         Say($"Slider 0.5: volume {menu.myAudio.volume}");
         menu.Play();
         Say($"Play: scene {Scene}");
-        Collide("Ground", "OnCollisionEnter2D");
         var p = Find<Player>();
         Frame(-1, null, 20);
         Say($"Walk -1 x20: x {p.transform.position.x:0.##}, flipX {p.GetComponent<SpriteRenderer>().flipX}, isWalk {p.GetComponent<Animator>().GetBool("isWalk")}, " +
