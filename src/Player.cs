@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 public class Player : MonoBehaviour
 {
     int CurrentLevel;
-    private float Ho;
+    private float horizontal;
     public float JumpForce;
     private bool onGround = true;
     public float speed;
@@ -35,10 +35,10 @@ public class Player : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Ho = Input.GetAxis("Horizontal");
+        horizontal = Input.GetAxis("Horizontal");
         // Moves the transform directly instead of the rigidbody, so walking ignores physics
         // velocity.
-        transform.position = transform.position + new Vector3(Ho * speed * Time.deltaTime, 0, 0); //Horizontal
+        transform.position = transform.position + new Vector3(horizontal * speed * Time.deltaTime, 0, 0); //Horizontal
 
         // Jumping adds an impulse-like force only while a Ground collision is active.
         if (Input.GetKeyDown(KeyCode.Space) && onGround)//Jump to space bar
@@ -46,16 +46,16 @@ public class Player : MonoBehaviour
             rb.AddForce(new Vector2(0, JumpForce)); //adding force up for our character
             animator.SetTrigger("Jump");
         }
-        if (Ho > 0f) //if Ho is > 0, character looks to the right, if < 0 to the left
+        if (horizontal > 0f) //if horizontal is > 0, character looks to the right, if < 0 to the left
         {
             sprite.flipX = false; //change the rotation of our character to the right
         }
-        else if (Ho < 0f)
+        else if (horizontal < 0f)
         {
             sprite.flipX = true; //flip our character to the left
         }
 
-        if (Ho != 0f)
+        if (horizontal != 0f)
         {
             animator.SetBool("isWalk", true);
         }
